@@ -63,8 +63,7 @@ public class MarkerState : State<MarkerStateType>
     protected IEnumerator PlayVideoCoroutine()
     {
         onPlayedVideo?.Invoke();
-        // The file name is fixed here; _videoName is not read.
-        Handheld.PlayFullScreenMovie("DrabetixKicks.mp4", Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFill);
+        Handheld.PlayFullScreenMovie(_videoName, Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFill);
         // Waits only one frame, so onFinishedVideo can fire right after playback starts, not when
         // it ends.
         yield return new WaitForEndOfFrame();

@@ -46,6 +46,11 @@ namespace Albeza.Connectors
         #endregion
 
         /// <summary>
+        /// Host name whose lookup tells whether the internet is reachable.
+        /// </summary>
+        public string internetCheckHost = "www.google.com";
+
+        /// <summary>
         /// Checks the internet connection. Returns a boolean if the device has access internet.
         /// </summary>
         /// <returns><c>true</c>, if internet was available, <c>false</c> othewise.</returns>
@@ -56,7 +61,7 @@ namespace Albeza.Connectors
             // tested; the request URL itself is never checked here.
             try
             {
-                Dns.GetHostEntry("www.google.com");
+                Dns.GetHostEntry(internetCheckHost);
                 return true;
             }
             catch (Exception _e)

@@ -1,0 +1,7 @@
+namespace Albeza
+{
+    public enum FadeScreenType
+    {
+        FADE_OUT_BLACK,
+    }
+}
