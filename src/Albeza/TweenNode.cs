@@ -20,7 +20,7 @@ namespace Albeza
 
         public Action onFinish = null;
 
-        public TweenNode(float p_startValue, float p_finalValue, float p_duration, EaseType p_easeType, Action<float> p_onUpdate)
+        internal TweenNode(float p_startValue, float p_finalValue, float p_duration, EaseType p_easeType, Action<float> p_onUpdate)
         {
             _startValue = p_startValue;
             _finalValue = p_finalValue;
@@ -36,7 +36,7 @@ namespace Albeza
             _isDone = true;
         }
 
-        public void Advance(float p_deltaTime)
+        internal void Advance(float p_deltaTime)
         {
             if (_isDone) return;
             _elapsedTime += p_deltaTime;
