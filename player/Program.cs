@@ -14,7 +14,7 @@ using Albeza.Connectors;
 /// </summary>
 public static class Program
 {
-    public const float frameTime = 1.0f / 60.0f;
+    private const float _frameTime = 1.0f / 60.0f;
     private const int _maxRequestFrames = 300;
 
     private static bool _isQuitting = false;
@@ -24,7 +24,7 @@ public static class Program
     {
         Application.quitting += () => _isQuitting = true;
         Scene __scene = new Scene();
-        Engine.RunFrame(frameTime);
+        Engine.RunFrame(_frameTime);
         string __line;
         while (!_isQuitting && (__line = Console.ReadLine()) != null)
         {
@@ -79,7 +79,7 @@ public static class Program
         {
             if (i == 0) p_scene.markerStateMachine.gameObject.SendMessage("OnMarkerFound", __marker);
             p_scene.markerStateMachine.gameObject.SendMessage("OnMarkerTracked", __marker);
-            Engine.RunFrame(frameTime);
+            Engine.RunFrame(_frameTime);
         }
     }
 
@@ -101,8 +101,8 @@ public static class Program
         _isAnswered = false;
         for (int i = 0; i < _maxRequestFrames && !_isAnswered; ++i)
         {
-            Thread.Sleep(TimeSpan.FromSeconds(frameTime));
-            Engine.RunFrame(frameTime);
+            Thread.Sleep(TimeSpan.FromSeconds(_frameTime));
+            Engine.RunFrame(_frameTime);
         }
     }
 
@@ -130,12 +130,12 @@ public static class Program
 
     public static void RunFrames(int p_frames)
     {
-        for (int i = 0; i < p_frames; ++i) Engine.RunFrame(frameTime);
+        for (int i = 0; i < p_frames; ++i) Engine.RunFrame(_frameTime);
     }
 
-    public static int Frames(string p_seconds)
+    private static int Frames(string p_seconds)
     {
-        return Math.Max(1, (int)Math.Round(Number(p_seconds) / frameTime));
+        return Math.Max(1, (int)Math.Round(Number(p_seconds) / _frameTime));
     }
 
     private static float Number(string p_text)
