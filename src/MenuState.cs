@@ -139,6 +139,7 @@ public class MenuState : MonoBehaviour
             {
                 AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
                 currentActivity.Call("launchPreferencesActivity");
+                currentActivity.Dispose();
             }
         }
         Disable();

@@ -79,17 +79,15 @@ public class SearchingState : MarkerState
                 if (_loadingAnimationNode != null) _loadingAnimationNode.Cancel();
                 if (_hidingShowingAnimationNode != null) _hidingShowingAnimationNode.Cancel();
                 float __startAlpha = _loadingCircleCanvasGroup.alpha;
-                // The target is 1/_loadingCircleSize, not 1; at 0.25 distance it reaches 4, above
-                // the usual alpha range.
-                _hidingShowingAnimationNode = Tween.FloatTo(__startAlpha, 1.0f / _loadingCircleSize, 0.5f - 0.05f * __startAlpha, EaseType.CUBIC_IN, (p_alphaValue) =>
+                _hidingShowingAnimationNode = Tween.FloatTo(__startAlpha, 1.0f, 0.5f - 0.05f * __startAlpha, EaseType.CUBIC_IN, (p_alphaValue) =>
                 {
                     _loadingCircleCanvasGroup.alpha = p_alphaValue;
                 });
                 _trackerState = p_state;
                 _loadingCircleBase.gameObject.SetActive(true);
-                // Duration shrinks by the fill already reached; at fill 0.3 with 0.75 s it lasts
-                // 0.45 s.
-                _loadingAnimationNode = Tween.FloatTo(_loadingFillCircle.fillAmount, 1.0f, _timeToLoad - _loadingFillCircle.fillAmount, EaseType.CUBIC_IN_OUT,
+                // Duration shrinks with the fill already reached; at fill 0.3 with 0.75 s it lasts
+                // 0.525 s.
+                _loadingAnimationNode = Tween.FloatTo(_loadingFillCircle.fillAmount, 1.0f, _timeToLoad * (1.0f - _loadingFillCircle.fillAmount), EaseType.CUBIC_IN_OUT,
               (p_value) =>
               {
                   _loadingFillCircle.fillAmount = p_value;
@@ -157,7 +155,7 @@ public class SearchingState : MarkerState
         _currentLoadingMarkerType = ReturnMostRecognizedMarker();
         if (_trackerState == TrackingState.LOADING_MARKER)
         {
-            // Distance from camera to marker; it drives both the ring scale and the alpha target.
+            // Distance from camera to marker; it drives the ring scale.
             _loadingCircleSize = Vector3.Distance(Camera.main.transform.position, p_position);
             if (p_marker == _currentLoadingMarkerType)
             {

@@ -216,6 +216,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);            
             }
+            _webRequest.Dispose();
         }
 
         private System.Collections.IEnumerator HandlerPost(string p_url, string p_postData, Action<UnityWebRequest> p_callbackFinish)
@@ -232,6 +233,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);
             }
+            _webRequest.Dispose();
 
         }
 
@@ -260,6 +262,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);
             }
+            _webRequest.Dispose();
         }
 
         private System.Collections.IEnumerator HandlerPost(string p_url, Dictionary<string, string> p_formFields, Action<UnityWebRequest> p_callbackFinish)
@@ -277,6 +280,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);
             }
+            _webRequest.Dispose();
         }
 
         private System.Collections.IEnumerator HandlePut(string p_url, string p_bodyData, Action<UnityWebRequest> p_callbackFinish)
@@ -294,6 +298,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);
             }
+            _webRequest.Dispose();
         }
 
         private System.Collections.IEnumerator HandlePut(string p_url, byte[] p_bodyData, Action<UnityWebRequest> p_callbackFinish)
@@ -311,6 +316,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);
             }
+            _webRequest.Dispose();
         }
 
         private System.Collections.IEnumerator HandleDelete(string p_url, Action<UnityWebRequest> p_callbackFinish)
@@ -327,6 +333,7 @@ namespace Albeza.Connectors
             {
                 p_callbackFinish(_webRequest);
             }
+            _webRequest.Dispose();
         }
         #endregion
     }

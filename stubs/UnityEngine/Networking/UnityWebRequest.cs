@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Experimental.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private static HttpClient _client = new HttpClient();
 
@@ -79,6 +79,10 @@ namespace UnityEngine.Experimental.Networking
         public AsyncOperation Send()
         {
             return new AsyncOperation(SendAsync());
+        }
+
+        public void Dispose()
+        {
         }
 
         private async Task SendAsync()
