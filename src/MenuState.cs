@@ -137,9 +137,10 @@ public class MenuState : MonoBehaviour
             // runtime.
             using (AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-                currentActivity.Call("launchPreferencesActivity");
-                currentActivity.Dispose();
+                using (AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    currentActivity.Call("launchPreferencesActivity");
+                }
             }
         }
         Disable();
