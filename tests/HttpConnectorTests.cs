@@ -93,7 +93,7 @@ public class HttpConnectorTests : IDisposable
     [Fact]
     public void ShowAppInStoreOpensTheMarketPageOfTheApp()
     {
-        string __output = JobTests.Output(() => Utilities.ShowAppInStore("com.example.app"));
+        string __output = SceneTests.Output(() => Utilities.ShowAppInStore("com.example.app"));
 
         Assert.Contains("Application.OpenURL market://details?id=com.example.app", __output);
     }

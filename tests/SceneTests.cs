@@ -3,11 +3,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class SceneTests
 {
     private Scene _scene = new Scene();
 
-    public JobTests()
+    public SceneTests()
     {
         Program.RunFrames(1);
     }
