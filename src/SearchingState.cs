@@ -26,7 +26,7 @@ public class SearchingState : MarkerState
 
     [SerializeField] private float _timeToLoad = 0.75f;
     [SerializeField] private int _maxFramesWithoutMarkerTrackedToCancelLoad = 24;
-    private float _loadingCircleSize = 0.25f;
+    private float _markerDistance = 0.25f;
 
     [SerializeField] private Image _loadingCircleBase = null;
     [SerializeField] private Image _loadingFillCircle = null;
@@ -156,17 +156,17 @@ public class SearchingState : MarkerState
         if (_trackerState == TrackingState.LOADING_MARKER)
         {
             // Distance from camera to marker; it drives the ring scale.
-            _loadingCircleSize = Vector3.Distance(Camera.main.transform.position, p_position);
+            _markerDistance = Vector3.Distance(Camera.main.transform.position, p_position);
             if (p_marker == _currentLoadingMarkerType)
             {
                 // Skips scaling at zero distance so the division is never by zero.
-                if (_loadingCircleSize != 0.0f)
+                if (_markerDistance != 0.0f)
                 {
-                    _loadingCircleBase.transform.localScale = Vector3.one * _loadingCircleBaseSize / _loadingCircleSize;
+                    _loadingCircleBase.transform.localScale = Vector3.one * _loadingCircleBaseSize / _markerDistance;
                     _loadingCircleBase.transform.position = Camera.main.WorldToScreenPoint(p_position);
                 }
 
-                if (_loadingCircleSize < _maxDistance)
+                if (_markerDistance < _maxDistance)
                 {
                     _framesWithoutCheck = 0;
                 }
